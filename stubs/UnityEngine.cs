@@ -123,13 +123,13 @@ namespace UnityEngine
 		public override string ToString () { return x.ToString("0.#") + "," + y.ToString("0.#") + "," + width.ToString("0.#") + "," + height.ToString("0.#"); }
 	}
 
-	public enum Space { World, Self }
+	public enum Space { Self }
 	public enum ScaleMode { StretchToFill }
 	public enum KeyCode { Escape, RightArrow, DownArrow }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended }
 	public enum RuntimePlatform { WindowsPlayer, Android }
-	public enum AudioVelocityUpdateMode { Auto, Fixed, Dynamic }
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioVelocityUpdateMode { Fixed }
+	public enum AudioRolloffMode { Linear }
 
 	/// <summary>
 	/// A destroyed object compares equal to null, as in the engine.
