@@ -12,26 +12,27 @@ public class MenuTests : Session
 		Assert.Equal("Runner", Engine.scene);
 	}
 
-	[Fact]
-	public void HelpClosesByItsMenuButtonOrEscape () {
-		Assert.Contains("texture helpBackGround 0,0,1024,768", Do("tap 608 411"));
+	/// <summary>
+	/// A page opened by its tap closes by its menu button, and again by Escape, which does not leave.
+	/// </summary>
+	void PageClosesByItsMenuButtonOrEscape (string open, string page) {
+		Assert.Contains(page, Do(open));
 		Do("tap 938 62", "wait 0.1");
-		Assert.DoesNotContain("texture helpBackGround 0,0,1024,768", Engine.drawn);
-		Do("tap 608 411");
+		Assert.DoesNotContain(page, Engine.drawn);
+		Do(open);
 		Do("key escape", "wait 0.1");
-		Assert.DoesNotContain("texture helpBackGround 0,0,1024,768", Engine.drawn);
+		Assert.DoesNotContain(page, Engine.drawn);
 		Assert.False(Engine.quit);
 	}
 
 	[Fact]
+	public void HelpClosesByItsMenuButtonOrEscape () {
+		PageClosesByItsMenuButtonOrEscape("tap 608 411", "texture helpBackGround 0,0,1024,768");
+	}
+
+	[Fact]
 	public void CreditsCloseByTheirMenuButtonOrEscape () {
-		Assert.Contains("texture creditPage 0,0,1024,768", Do("tap 607 522"));
-		Do("tap 938 62", "wait 0.1");
-		Assert.DoesNotContain("texture creditPage 0,0,1024,768", Engine.drawn);
-		Do("tap 607 522");
-		Do("key escape", "wait 0.1");
-		Assert.DoesNotContain("texture creditPage 0,0,1024,768", Engine.drawn);
-		Assert.False(Engine.quit);
+		PageClosesByItsMenuButtonOrEscape("tap 607 522", "texture creditPage 0,0,1024,768");
 	}
 
 	[Fact]
