@@ -13,6 +13,10 @@ public class LevelManager : MonoBehaviour {
 	/// </summary>
 	private  GameObject[] obstacles = new GameObject[12];
 	private  GameObject[] clon = new GameObject[8];
+	/// <summary>
+	/// The last three clones of the set before, still ahead when the next set takes their slots.
+	/// </summary>
+	private  GameObject[] lastClon = new GameObject[3];
 	private  float distance=10f;
 	private  float distBetObject=15f;
 	private  int randomLevel,i,level;
@@ -70,6 +74,7 @@ public class LevelManager : MonoBehaviour {
 		// every frame.
 		if (!selectLevel) {
 			randomLevel=levelOrder[level];
+			lastClon[0]=clon[5]; lastClon[1]=clon[6]; lastClon[2]=clon[7];
 			// Case k places obstacle n at ObstaclePosition plus n times the spacing. Only values 1
 			// to 5 spawn anything.
 			switch (randomLevel) {
@@ -198,6 +203,14 @@ public class LevelManager : MonoBehaviour {
 			if (clon[7].transform.position.x < player.transform.position.x-distance)
 			{
 				Destroy(clon[7].gameObject);
+			}
+		}
+		
+		for (i=0; i<3; i++)
+		{
+			if (lastClon[i]!=null && lastClon[i].transform.position.x < player.transform.position.x-distance)
+			{
+				Destroy(lastClon[i].gameObject);
 			}
 		}
 		

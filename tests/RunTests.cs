@@ -105,7 +105,7 @@ public class RunTests : Session
 		Assert.Equal(10, sets[2][1].transform.position.x - sets[2][0].transform.position.x);
 		List<string> firsts = sets.ConvertAll(set => set[0].name);
 		Assert.Equal(new string[] { "anchor(Clone)", "pentagone(Clone)", "rectangle(Clone)", "stone(Clone)", "triangle(Clone)" }, new SortedSet<string>(firsts));
-		Assert.True(sets[0][0] == null && sets[3][4] == null);
+		Assert.True(sets[0][0] == null && sets[0][7] == null && sets[3][4] == null);
 		Assert.True(sets[4][0] != null);
 
 		Transform star = sets[4][4].transform;
