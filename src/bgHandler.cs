@@ -21,7 +21,7 @@ public class bgHandler : MonoBehaviour {
 	float playerYpos;
 	float RollYPos;
 	public Transform _rollingObj;
-	bool isIos=false;
+	bool isAndroid=false;
 	bool roll;
 	bool jumpRole;
 
@@ -45,7 +45,7 @@ public class bgHandler : MonoBehaviour {
 		_rollingObj.transform.position = new Vector3(_rollingObj.transform.position.x,20,_rollingObj.transform.position.z);
 		if (Application.platform == RuntimePlatform.Android) {
 
-			isIos=true;
+			isAndroid=true;
 		}
 
 		Bgplane = GameObject.Find("MainBackGround");
@@ -59,10 +59,10 @@ public class bgHandler : MonoBehaviour {
 		Resources.Load("DARK RUNNER Sounds/Sounds/jump.wav");
 	
 		BackGroundMusicSource = GameObject.Find("MainBackGround");
-		AudioSource BgMusciPlay = BackGroundMusicSource.AddComponent("AudioSource") as AudioSource;
-		BgMusciPlay.velocityUpdateMode = AudioVelocityUpdateMode.Fixed;
-		BgMusciPlay.ignoreListenerVolume = true;
-		BgMusciPlay.maxDistance = 2;
+		AudioSource BgMusicPlay = BackGroundMusicSource.AddComponent("AudioSource") as AudioSource;
+		BgMusicPlay.velocityUpdateMode = AudioVelocityUpdateMode.Fixed;
+		BgMusicPlay.ignoreListenerVolume = true;
+		BgMusicPlay.maxDistance = 2;
 		AudioClip BackGroundSound =Resources.Load("Gameplay",(typeof(AudioClip)))as AudioClip;
 		BackGroundMusicSource.audio.clip = BackGroundSound;
 		BackGroundMusicSource.audio.loop = true;
@@ -136,7 +136,7 @@ public class bgHandler : MonoBehaviour {
 
 		// pc
 
-		if(!isIos){
+		if(!isAndroid){
 
 			if((Input.GetKey(KeyCode.RightArrow)||Input.GetKey(KeyCode.DownArrow)) && player.transform.position.y <= playerYpos+0.1f && !roll){
 
@@ -158,7 +158,7 @@ public class bgHandler : MonoBehaviour {
 
 		//touch devices
 		
-		if (isIos) {
+		if (isAndroid) {
 			
 						
 						foreach (Touch touch in Input.touches)
