@@ -50,7 +50,7 @@ public class bgHandler : MonoBehaviour {
 
 		Bgplane = GameObject.Find("MainBackGround");
 		
-		ratio = (float)Screen.width/(float)Screen.height;
+		ratio = (float)Screen.width/Screen.height;
 		// At 16:9 the width is 7.68 × 1.78 ≈ 13.65.
 		backgroundwidth=7.68f*ratio;
 		Bgplane.transform.localScale=new Vector3(backgroundwidth,Bgplane.transform.localScale.y,Bgplane.transform.localScale.z);
@@ -164,8 +164,7 @@ public class bgHandler : MonoBehaviour {
 						foreach (Touch touch in Input.touches)
 			{
 				
-				int i = Input.touchCount;
-				for (var count = 0; count < i; count++)
+				for (var count = 0; count < Input.touchCount; count++)
 				{
 					Rect r = new Rect(Screen.width/2,0*Screen.height/768,Screen.width/2,Screen.height*3/4);
 					if(!roll)
