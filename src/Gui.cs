@@ -341,11 +341,11 @@ public class Gui : MonoBehaviour
 	/// </summary>
 	public void callBackRetainGameStatus(string distance){
 
-		int temp = int.Parse(distance);
+		int savedDistance = int.Parse(distance);
 
-		if(temp > PlayerPrefs.GetInt("playerscore")){
+		if(savedDistance > PlayerPrefs.GetInt("playerscore")){
 
-			PlayerPrefs.SetInt("playerscore",temp);
+			PlayerPrefs.SetInt("playerscore",savedDistance);
 			              
 		}
 
