@@ -289,29 +289,29 @@ public class LevelManager : MonoBehaviour {
 	{
 		int j = 0;
 		int num = 0;
-		int temp = 0;
+		int drawn = 0;
 		int flag = -1;
-		int noOfNo = 5;
+		int setCount = 5;
 		
 		// Clearing to -1 first stops numbers from the previous shuffle from counting as already
 		// drawn.
-		for (j = 0; j < noOfNo; j++)
+		for (j = 0; j < setCount; j++)
 		{
 			levelOrder[j] = -1;
 		}
 		
 		j = 0;
-		while (j < noOfNo)
+		while (j < setCount)
 		{
 			// The integer overload of Random.Range excludes its upper bound, so this yields 1 to
 			// 5.
-			temp = Random.Range(1, noOfNo+1);
+			drawn = Random.Range(1, setCount+1);
 			
 			// flag ends at 1 only if no slot matched. The scan covers all five slots, including
 			// the unfilled -1 ones.
-			for (num = 0; num < noOfNo; num++)
+			for (num = 0; num < setCount; num++)
 			{
-				if (temp == levelOrder[num])
+				if (drawn == levelOrder[num])
 				{
 					flag = 0;
 					break;
@@ -324,7 +324,7 @@ public class LevelManager : MonoBehaviour {
 			
 			if (flag == 1)
 			{
-				levelOrder[j] = temp;
+				levelOrder[j] = drawn;
 				j++;
 			}
 		}
